@@ -61,17 +61,15 @@ namespace ValdaRix.Common.AppPaths
         {
             string _myAppName = string.Empty;
 
-            // Only an exact empty string falls back to the module name. A null _AppName is
-            // returned as null, and Path.Combine throws on it.
-            if (_AppName != string.Empty) _myAppName = _AppName;
+            // An empty or null _AppName falls back to the module name.
+            if (!string.IsNullOrEmpty(_AppName)) _myAppName = _AppName;
             else
             {
                 _myAppName = Process.GetCurrentProcess().MainModule.ModuleName;
 
-                // A module name with no dot makes IndexOf return -1, and Substring then throws
-                // ArgumentOutOfRangeException.
+                // A module name with no dot is taken whole.
                 int i = _myAppName.IndexOf('.');
-                _myAppName = _myAppName.Substring(0, i);
+                if (i >= 0) _myAppName = _myAppName.Substring(0, i);
             }
 
             return _myAppName;
@@ -84,8 +82,7 @@ namespace ValdaRix.Common.AppPaths
         {
             string path = string.Empty;
 
-            // The override replaces the whole base folder and is joined by plain concatenation, so
-            // a trailing backslash in it doubles the separator.
+            // The override replaces the whole base folder.
             if (_rootPathOverride == string.Empty)
             {
                 path = Path.Combine(
@@ -94,7 +91,7 @@ namespace ValdaRix.Common.AppPaths
                             , "ValdaRix");
 
             }
-            else path = _rootPathOverride + "\\ValdaRix";
+            else path = Path.Combine(_rootPathOverride, "ValdaRix");
 
             return path;
         }
@@ -111,7 +108,7 @@ namespace ValdaRix.Common.AppPaths
                             , "ValdaRix");
 
             }
-            else path = _rootPathOverride + "\\ValdaRix";
+            else path = Path.Combine(_rootPathOverride, "ValdaRix");
 
             return path;
         }
@@ -132,7 +129,7 @@ namespace ValdaRix.Common.AppPaths
                     GetCommonCompanyRoot()
                         , MyAppName());
             }
-            else path = _rootPathOverride + "\\" + MyAppName();
+            else path = Path.Combine(_rootPathOverride, MyAppName());
 
             return path;
         }
@@ -150,7 +147,7 @@ namespace ValdaRix.Common.AppPaths
                     GetCommonCompanyRoot()
                         , "Logs");
             }
-            else path = _rootPathOverride + "\\Logs";
+            else path = Path.Combine(_rootPathOverride, "Logs");
 
             return path;
         }
@@ -165,7 +162,7 @@ namespace ValdaRix.Common.AppPaths
                     GetUserCompanyRoot()
                         , "Logs");
             }
-            else path = _rootPathOverride + "\\Logs";
+            else path = Path.Combine(_rootPathOverride, "Logs");
 
             return path;
         }
@@ -209,8 +206,8 @@ namespace ValdaRix.Common.AppPaths
         }
 
         /// <summary>
-        /// An existing folder is deleted with all its contents and is not recreated in the same
-        /// call. The folder is created only when it was absent and createIfnotexists is true. Any
+        /// An existing folder is deleted with all its contents. With createIfnotexists true the
+        /// folder is then created, empty, whether or not it existed before. Any
         /// exception, such as a file in use, makes it return false, and a failed delete may leave
         /// part of the contents behind.
         /// </summary>
@@ -224,7 +221,7 @@ namespace ValdaRix.Common.AppPaths
                 {
                     Directory.Delete(GetCommonAppDataPath(), true);
                 }
-                else if (createIfnotexists)
+                if (createIfnotexists)
                 {
                     Directory.CreateDirectory(GetCommonAppDataPath());
                 }
@@ -247,7 +244,7 @@ namespace ValdaRix.Common.AppPaths
                 {
                     Directory.Delete(GetUserAppDataPath(), true);
                 }
-                else if (createIfnotexists)
+                if (createIfnotexists)
                 {
                     Directory.CreateDirectory(GetUserAppDataPath());
                 }
@@ -267,27 +264,21 @@ namespace ValdaRix.Common.AppPaths
             return path;
         }
 
-        /// <summary>
-        /// Returns the log root without the app name, so every application writing here shares one
-        /// folder.
-        /// </summary>
         public static string GetUserAppDataLogPath()
         {
-            string path = GetUserAppLogRoot();
+            string path = Path.Combine(GetUserAppLogRoot(), MyAppName());
             return path;
         }
 
         public static string GetCommonAppDataDicomLogPath()
         {
-            // The sub-path is glued with a backslash before combining, giving
-            // "Logs\App\DicomObjects".
-            string path = Path.Combine(GetCommonAppLogRoot(), MyAppName() + "\\DicomObjects");
+            string path = Path.Combine(GetCommonAppLogRoot(), MyAppName(), "DicomObjects");
             return path;
         }
 
         public static string GetUserAppDataDicomLogPath()
         {
-            string path = Path.Combine(GetUserAppLogRoot(), MyAppName() + "\\DicomObjects");
+            string path = Path.Combine(GetUserAppLogRoot(), MyAppName(), "DicomObjects");
             return path;
         }
 
