@@ -20,7 +20,6 @@ namespace ValdaRix.Common.AppPaths.Tests
 
         public void Dispose()
         {
-            AppPaths.rootPathOverride = "";
             Directory.Delete(_temp, true);
         }
 
